@@ -49,8 +49,7 @@ public class Bimob : MonoBehaviour {
 			{
 				int cri_percent = PlayerMoveScript.instance.CRITICAL;
 				int cri_dam = PlayerMoveScript.instance.CRITICAL_DAMAGE;
-				// Range(0,100) gives 0..99 and the test is <=, so CRITICAL 0 still crits 1 time in
-				// 100.
+				// Range(0,100) gives 0..99, so CRITICAL 0 never crits and 100 always does.
 				int cri_rd = UnityEngine.Random.Range(0, 100);
 
 				// Life steal heals on every NORMAL hit, whether or not it crits.
@@ -58,14 +57,13 @@ public class Bimob : MonoBehaviour {
 				if(ls_num>0)
 					PlayerMoveScript.instance.Skill_Heal(ls_num);
 
-				if(cri_rd <= cri_percent)
+				if(cri_rd < cri_percent)
 				{
-					// Damage is modified in place, so a melee hitbox that stays alive compounds
-					// crit bonuses on later enemies; e.g. 100 with 50% bonus becomes 150.
-					this.Damage += this.Damage*cri_dam/100;
-					other.gameObject.SendMessage("Hit",this.Damage,SendMessageOptions.DontRequireReceiver);
+					// The bonus is for this hit only; e.g. 100 with 50% bonus hits for 150.
+					int cri_damage = this.Damage + this.Damage*cri_dam/100;
+					other.gameObject.SendMessage("Hit",cri_damage,SendMessageOptions.DontRequireReceiver);
 					GameObject DAMtext = Instantiate(EffectManager.instance.OB_DAMAGETEXT[1],this.transform.position,this.transform.rotation) as GameObject;
-					DAMtext.SendMessage("SetTextData", this.Damage);
+					DAMtext.SendMessage("SetTextData", cri_damage);
 				}
 				else
 				{

@@ -189,9 +189,7 @@ public class Map_Generate : MonoBehaviour {
 
 
 			int g_tiletype = 0;
-			// Reads MonsterClass, not MonsterClass_Bossraid, so boss decor grade follows the stage
-			// list at the same index.
-			int intlv = Monster_Generate.instance.MonsterClass [intstage].LV;
+			int intlv = Monster_Generate.instance.MonsterClass_Bossraid [intstage].LV;
 			if (intlv < 10) {
 
 				g_tiletype = 0;

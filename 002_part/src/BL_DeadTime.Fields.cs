@@ -1,0 +1,3 @@
+public partial class BL_DeadTime {
+	public float deadTime;
+}
