@@ -32,6 +32,10 @@ namespace UnityEngine
 		public static void Destroy(Object obj) { Destroy(obj, 0); }
 		public static void Destroy(Object obj, float t) { Engine.DestroyLater(obj, t); }
 		public static void DontDestroyOnLoad(Object obj) { Engine.Root(obj).persistent = true; }
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			return Engine.Scene().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
+		}
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return Engine.Clone(original, position, rotation); }
 	}
 
