@@ -94,8 +94,12 @@ public class PlayerMoveScript : MonoBehaviour {
 		Attacking = true;
 		PlayerAni.SetTrigger("attack");
 
-		GameObject Bimob_instan = Instantiate(Bimob, Bimpos.transform.position, transform.rotation) as GameObject;
-		Bimob_instan.SendMessage("SetDamage",DAMAGE,SendMessageOptions.DontRequireReceiver);
+		// As with the enemies, no strike comes from a dead player.
+		if(this.HP > 0)
+		{
+			GameObject Bimob_instan = Instantiate(Bimob, Bimpos.transform.position, transform.rotation) as GameObject;
+			Bimob_instan.SendMessage("SetDamage",DAMAGE,SendMessageOptions.DontRequireReceiver);
+		}
 
 		yield return new WaitForSeconds(AT_SPEED);
 

@@ -53,10 +53,10 @@ namespace UnityEngine
 			foreach (GameObject g in Scene().Where(g => ReferenceEquals(g.transform.parent, null))) Wake(g);
 		}
 
-		/// <summary>Unloads the scene: every object but those kept with DontDestroyOnLoad and the prefabs.</summary>
+		/// <summary>Unloads the scene, and the prefabs it came with: all but what DontDestroyOnLoad keeps.</summary>
 		public static void Clear()
 		{
-			foreach (GameObject g in Scene().Where(g => !Root(g).persistent)) Kill(g);
+			foreach (GameObject g in objects.Where(g => !g.destroyed && !Root(g).persistent).ToList()) Kill(g);
 			objects.RemoveAll(g => g.destroyed);
 		}
 
