@@ -283,44 +283,43 @@ public static class Host
 		}
 	}
 
-	/// <summary>Carries out one command line; false when it is not known.</summary>
-	public static bool Command(string line)
+	/// <summary>Carries out one command line; an unknown or malformed one is said and skipped.</summary>
+	public static void Command(string line)
 	{
 		string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-		if (w.Length == 0 || w[0].StartsWith("#")) return true;
+		if (w.Length == 0 || w[0].StartsWith("#")) return;
 		try
 		{
 			switch (w[0])
 			{
-			case "pref": PlayerPrefs.SetInt(w[1], int.Parse(w[2])); return true;
-			case "load": LoadGame(); return true;
-			case "run": Run(int.Parse(w[1])); return true;
-			case "tap": Input.Press(float.Parse(w[1]), float.Parse(w[2]), true); return true;
-			case "hold": Input.Press(float.Parse(w[1]), float.Parse(w[2])); return true;
-			case "release": Input.Release(); return true;
-			case "key": Input.Press(Enum.Parse<KeyCode>(w[1])); return true;
-			case "leave": Engine.ApplicationPause(true); return true;
-			case "return": Engine.ApplicationPause(false); return true;
+			case "pref": PlayerPrefs.SetInt(w[1], int.Parse(w[2])); return;
+			case "load": LoadGame(); return;
+			case "run": Run(int.Parse(w[1])); return;
+			case "tap": Input.Press(float.Parse(w[1]), float.Parse(w[2]), true); return;
+			case "hold": Input.Press(float.Parse(w[1]), float.Parse(w[2])); return;
+			case "release": Input.Release(); return;
+			case "key": Input.Press(Enum.Parse<KeyCode>(w[1])); return;
+			case "leave": Engine.ApplicationPause(true); return;
+			case "return": Engine.ApplicationPause(false); return;
 			case "slide":
 				GameScript.instance.Slider_Hp_auto_portion.value = float.Parse(w[1]);
 				GameScript.instance.SendMessage("Change_Auto_Portion_Bar");
-				return true;
+				return;
 			case "send":
 				GameObject target = GameObject.Find(w[1]);
 				if (target == null) Console.WriteLine("[host] no object " + w[1]);
 				else if (w.Length > 3) target.SendMessage(w[2], int.Parse(w[3]));
 				else target.SendMessage(w[2]);
-				return true;
-			case "show": Console.Write(Show()); return true;
+				return;
+			case "show": Console.Write(Show()); return;
 			}
 		}
 		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
 		{
 			Console.WriteLine("[host] bad command: " + line);
-			return false;
+			return;
 		}
 		Console.WriteLine("[host] unknown command: " + line);
-		return false;
 	}
 
 	/// <summary>The screen as text.</summary>

@@ -23,9 +23,9 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public bool isKinematic;
-		public float mass = 1, drag = 6;
+		public float drag = 6;
 		public Vector2 velocity;
-		public void AddForce(Vector2 force) { velocity += force * (0.02f / mass); }
+		public void AddForce(Vector2 force) { velocity += force * 0.02f; }
 	}
 
 	public struct RaycastHit2D

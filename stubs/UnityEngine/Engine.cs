@@ -18,7 +18,7 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
 		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 		static int loading;
-		public static int frameCount;
+		static int frameCount;
 
 		internal static GameObject Root(Object o)
 		{
@@ -116,8 +116,6 @@ namespace UnityEngine
 			}
 			objects.RemoveAll(g => g.destroyed);
 		}
-
-		public static void Frames(int n) { for (int i = 0; i < n; i++) Frame(); }
 
 		/// <summary>Sends OnApplicationPause to every behaviour, as when the app is left (true) or shown again (false).</summary>
 		public static void ApplicationPause(bool paused)

@@ -45,11 +45,8 @@ namespace UnityEngine
 		static T Get<T>(string key, T defaultValue) { return prefs.TryGetValue(key, out object v) && v is T t ? t : defaultValue; }
 		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
 		public static float GetFloat(string key, float defaultValue = 0) { return Get(key, defaultValue); }
-		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
 		public static void SetInt(string key, int value) { prefs[key] = value; }
 		public static void SetFloat(string key, float value) { prefs[key] = value; }
-		public static void SetString(string key, string value) { prefs[key] = value; }
-		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
 		public static void DeleteAll() { prefs.Clear(); }
 	}
 
@@ -70,12 +67,11 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static Vector3 mousePosition;
-		static bool held, down, up, nextDown, nextUp, tapped;
+		static bool down, up, nextDown, nextUp, tapped;
 		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), nextKeys = new HashSet<KeyCode>();
 
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
-		public static bool GetMouseButton(int button) { return button == 0 && held; }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
 
 		/// <summary>Not Unity's: the mouse goes down at a screen point (origin bottom left) on the next frame.</summary>
@@ -93,14 +89,12 @@ namespace UnityEngine
 		internal static void NextFrame()
 		{
 			down = nextDown; up = nextUp;
-			if (down) held = true;
-			if (up) held = false;
 			nextUp = down && tapped;
 			nextDown = tapped = false;
 			keys.Clear(); keys.UnionWith(nextKeys); nextKeys.Clear();
 		}
 
-		internal static void Clear() { held = down = up = nextDown = nextUp = tapped = false; keys.Clear(); nextKeys.Clear(); }
+		internal static void Clear() { down = up = nextDown = nextUp = tapped = false; keys.Clear(); nextKeys.Clear(); }
 	}
 
 	public static class GUI
