@@ -334,10 +334,18 @@ public static class Host
 		PlayerMoveScript p = PlayerMoveScript.instance;
 		s.AppendLine("Game_State " + GameScript.Game_State + ", HP " + p.HP + "/" + p.Max_HP + ", potions " + p.POTION + ", run: gold " + gs.GETGOLD + ", gems " + gs.GETGEM
 			+ ", purple " + gs.GETPUPPLE + ", scrolls " + string.Join("/", gs.GET_SCROLL.Take(4)) + ", auto " + p.AutoMove + ", 2x " + p.Move2X);
-		foreach (FieldInfo f in typeof(GameScript).GetFields().Where(f => f.FieldType == typeof(UILabel) || f.FieldType == typeof(UILabel[])))
-			foreach (UILabel l in f.GetValue(gs) is UILabel[] a ? a : new[] { (UILabel)f.GetValue(gs) })
-				if (l.gameObject.activeInHierarchy && l.text != "") s.AppendLine("  " + l.name + ": \"" + l.text + "\" " + l.color);
+		foreach (FieldInfo f in typeof(GameScript).GetFields())
+			foreach (object w in f.GetValue(gs) is Array a ? a : new[] { f.GetValue(gs) })
+				if (w is UILabel l && l.gameObject.activeInHierarchy && l.text != "") s.AppendLine("  " + l.name + ": \"" + l.text + "\" " + l.color);
+				else if (w is UISprite i && i.gameObject.activeInHierarchy) s.AppendLine("  " + i.name + ": sprite \"" + i.spriteName + "\" " + i.color + " alpha " + i.alpha);
 		s.AppendLine("  panels: " + string.Join(" ", new[] { gs.UI_NORMAL, gs.UI_PAUSE, gs.UI_OVER, gs.UI_CLEAR }.Where(g => g.activeSelf).Select(g => g.name)));
+		foreach (AudioSource a in UnityEngine.Object.FindObjectsOfType<AudioSource>())
+		{
+			bool music = (a.GetComponent<InGameBgm>() || a.GetComponent<BGM_MANAGER>()) && a.clip != null;
+			if (a.played.Count > 0 || music) s.AppendLine("  sound " + a.name + ": " + string.Join(" ", a.played.GroupBy(n => n).Select(n => n.Key + " x" + n.Count()))
+				+ (music ? " (music " + a.clip.name + (a.mute ? ", muted)" : ", on)") : ""));
+			a.played.Clear();
+		}
 		foreach (string tag in new[] { "Player", "Enemy", "Pot", "Gold", "Gem", "Flag" })
 			foreach (GameObject g in GameObject.FindGameObjectsWithTag(tag))
 			{
