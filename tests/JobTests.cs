@@ -138,6 +138,7 @@ public class JobTests
 
 		int coins = Play.All<Gold_mag>().Length;
 		bat.SendMessage("Hit", 100);
+		bat.SendMessage("Hit", 100);
 		Assert.Equal(Enemy_Normal.PLAYER_STATE.DEATH, bat.Player_state);
 		Assert.False(bat.Hpbar_P.activeSelf);
 		Assert.Contains("death", bat.EnemyAni.triggers);

@@ -131,6 +131,9 @@ public class RuleTests
 		Assert.True(bat.transform.position.x > x);
 		Strikes(hitbox, bat, 3);
 		Assert.Equal(Enemy_Normal.PLAYER_STATE.DEATH, bat.Player_state);
+		int coins = Play.All<Gold_mag>().Length;
+		Strikes(hitbox, bat, 1);
+		Assert.Equal(coins, Play.All<Gold_mag>().Length);
 		Assert.Equal(-0.36f, bat.transform.position.y, 3);
 	}
 
@@ -250,16 +253,30 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void TenTimesRepeat_CountsDownToZero()
+	public void TenTimesRepeat_TenRunsInAll_PotionsKept_BossSeriesEndsWithTheTickets()
 	{
 		Play.Game("play10x", 0);
+		Play.Player.POTION = 7;
 		Play.Send("GameScript", "torestart_10x");
 		Assert.Equal(10, PlayerPrefs.GetInt("play10x"));
-		GameScript gs = Clear(new GameData(), "play10x", 1);
-		Assert.Equal(0, PlayerPrefs.GetInt("play10x"));
+		Assert.Equal(7, Play.Saved.player_potion);
+
+		GameScript gs = Play.Game("play10x", 2);
+		Play.Player.POTION = 3;
+		GameScript.Game_State = 10;
+		Host.Run(2);
+		Assert.Equal(1, PlayerPrefs.GetInt("play10x"));
 		Assert.NotSame(gs, GameScript.instance);
-		gs = Clear(new GameData(), "play10x", 0);
+		Assert.Equal(3, Play.Saved.player_potion);
+
+		gs = Clear(new GameData(), "play10x", 1);
+		Assert.Equal(0, PlayerPrefs.GetInt("play10x"));
 		Assert.Same(gs, GameScript.instance);
+
+		gs = Clear(new GameData(), "Mode", 1, "play10x", 5, "Ticket_BR", 1);
+		Assert.Equal(0, PlayerPrefs.GetInt("play10x"));
+		Assert.Same(gs, GameScript.instance);
+		Assert.Equal(0, DataStream_DNPH.instance.Now_Ticket_BR);
 	}
 
 	[Fact]

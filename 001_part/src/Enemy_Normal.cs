@@ -308,13 +308,13 @@ public class Enemy_Normal : MonoBehaviour {
 	/// </summary>
 	void Hit(int Damaged )
 	{
-		
+		// A dead enemy takes no more hits, so two hits in the same physics step cannot kill it
+		// twice or drop items again.
+		if(this.Player_state == PLAYER_STATE.DEATH) return;
 		this.HP -= Damaged;
 		SetHpBAR();
 		this.Hpbar_P.SetActive(true);
 		
-		// The collider is disabled at once, so later overlapping hits cannot kill it twice or drop
-		// items again.
 		if(this.HP <= 0)
 		{
 			
@@ -354,6 +354,7 @@ public class Enemy_Normal : MonoBehaviour {
 	/// </summary>
 	void Hit_Knockback(int Damaged )
 	{
+		if(this.Player_state == PLAYER_STATE.DEATH) return;
 		this.HP -= Damaged;
 		SetHpBAR();
 		this.Hpbar_P.SetActive(true);

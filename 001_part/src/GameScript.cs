@@ -879,9 +879,10 @@ public class GameScript : MonoBehaviour {
 	void torestart_10x()
 	{
 		EffectManager.instance.AudioPlay(0);
+		SaveData_Potion();
 		FullAD_InGame_DNPH.instance.View_Ads();
-		// The count is set to 10. Each automatic restart after a clear lowers it by one until it
-		// reaches 0.
+		// The count is set to 10. Each clear lowers it by one, and the clear that lowers it to 0
+		// ends the series: ten runs in all.
 		PlayerPrefs.SetInt("play10x",10);
 		Application.LoadLevel("8_Loading_togame");
 	}
@@ -892,11 +893,16 @@ public class GameScript : MonoBehaviour {
 		{
 			// Lowered before loading, so the count shown in the next run is one less.
 			PlayerPrefs.SetInt("play10x",PlayerPrefs.GetInt("play10x") - 1);
+			// A boss raid series also ends once no tickets are left.
+			if(Mode == 1 && DataStream_DNPH.instance.Now_Ticket_BR <= 0)
+				PlayerPrefs.SetInt("play10x",0);
 
-			EffectManager.instance.AudioPlay(0);
-			
-			Application.LoadLevel("8_Loading_togame");
-
+			if(PlayerPrefs.GetInt("play10x") > 0)
+			{
+				EffectManager.instance.AudioPlay(0);
+				SaveData_Potion();
+				Application.LoadLevel("8_Loading_togame");
+			}
 		}
 	}
 
